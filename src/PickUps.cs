@@ -18,8 +18,8 @@ public class PickUps : MonoBehaviour {
     distancePlayer = Vector3.Distance(playerPos.position, transform.position);
     // Within two units of the player.
     if (Input.GetKeyDown(KeyCode.E) && distancePlayer < 2) {
-      // Adds one regardless of amount; ID must be a valid index into inv.
-      GameObject.Find("Player").GetComponent<Inventory>().inv[ID].Amount += 1;
+      // Adds the whole pile; ID must be a valid index into inv.
+      GameObject.Find("Player").GetComponent<Inventory>().inv[ID].Amount += amount;
       Destroy(gameObject);
     }
   }
