@@ -127,6 +127,7 @@ public class EnemySound : MonoBehaviour {
 			if (GUI.Button (new Rect (w * 6, h * 3.75f, w * 2, h * 1), "Restart")) {
 				// Scenes are loaded by build index, 1 here and 0 below, so these numbers must
 				// match the scene order in the build settings.
+				Time.timeScale = 1f;
 				SceneManager.LoadScene (1); //When you press restart. By set in the build settings your scenes. You can call them by the pos it placed in the build settings. I recommend you to start it with empty.
 			}
 			

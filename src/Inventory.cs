@@ -279,8 +279,8 @@ public class Inventory : MonoBehaviour {
 				GUI.DrawTexture(new Rect(2.875f * hInt, 6.75f * vInt, 0.75f * hInt, 0.75f * vInt), inv[1].Icon);
 				GUI.DrawTexture(new Rect(3.92f * hInt, 6.75f * vInt, 0.75f * hInt, 0.75f * vInt), inv[2].Icon);
 
-				// These labels show 3/2/1, but the create step below requires 3 sticks, 2 vines
-				// and 1 rock and takes only the sticks and vines.
+				// These labels show the recipe cost: 3 sticks, 2 vines and 1 rock, matching the
+				// create step below.
 				GUI.Box(new Rect(1.78f*hInt, 6.75f * vInt, 0.75f * hInt, 0.75f * vInt), "3");
 				GUI.Box(new Rect(2.875f*hInt, 6.75f * vInt, 0.75f * hInt, 0.75f * vInt), "2");
 				GUI.Box(new Rect(3.92f*hInt, 6.75f * vInt, 0.75f * hInt, 0.75f * vInt), "1");
@@ -311,6 +311,7 @@ public class Inventory : MonoBehaviour {
 					{
 						inv[0].Amount -= 3;
 						inv[1].Amount -= 2;
+						inv[2].Amount -= 1;
 						inv[7].Amount += 1;
 					}
 				}

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Builds an item from its ID. Unknown IDs fall back to a Rocks item with ID 0.
+/// Builds an item from its ID. Unknown IDs fall back to a Rocks item with ID 2.
 /// </summary>
 public static class ItemGen {
 
@@ -64,7 +64,7 @@ public static class ItemGen {
 				icon = "Slingshot";
 				break;
 			default:
-				ItemID = 0;
+				ItemID = 2;
 				itemName = "Rocks";
 				quantity = 1;
 				mesh = "Rock";

@@ -236,7 +236,7 @@ public class MakePing : MonoBehaviour {
 					myVec = new Vector3(transform.position.x,8f,transform.position.z); //This changes the height of the arrow thingy. (Fadelight) Later to make it on top right away before the next update
 					GameObject myLight = null; //New GameObject
 					myLight = (GameObject)Instantiate(fadeLight, myVec, Quaternion.identity); //Instnatitates it on top of the thingy.
-					myLight.transform.parent = transform; //Sets the light as a child of the instantiator
+					myLight.transform.parent = transform.parent; //Sets the light beside the instantiator, so it outlives it
 					Destroy(gameObject); //Deletes the instatiator and ends the script.
 				}
 				// The return skips the looping branches below, so a one-shot object never runs

@@ -21,6 +21,7 @@ public class Menu : MonoBehaviour
 		if(GUI.Button(new Rect(2 * hInt, 7 * vInt, 2 * hInt, 1 * vInt), "", but1))
         {
             // Scene index 1 must be the game scene in the build settings.
+            Time.timeScale = 1;
             SceneManager.LoadScene(1);
         }
 

@@ -26,9 +26,8 @@ public class MouseClick : MonoBehaviour {
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition); //This makes a ray appear when the mouse position in on the screen
 			
 			if (Physics.Raycast(ray, out hit, Mathf.Infinity, layer)){ //Layer checks for only stuff you can presh the mouse on
-				// This uses the hit object's transform position, not the hit point, so the ping
-				// snaps to that object's pivot.
-				target = hit.transform.position; //Sets the target the vector of the clicks
+				// The ping goes where the click hit, not to the hit object's pivot.
+				target = hit.point; //Sets the target the vector of the clicks
 			}
 		}
 		

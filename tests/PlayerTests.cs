@@ -75,6 +75,7 @@ public class PlayerTests : Play {
 		Run("1 C");
 		Assert.Equal(1, Time.timeScale);
 		Assert.True(Find("Camera").GetComponent<MouseClick>().enabled);
+		Assert.Equal(2, ItemGen.CreateItem(999).ID);
 	}
 
 	[Fact]
@@ -94,9 +95,13 @@ public class PlayerTests : Play {
 		Gather(3);
 		Run("1 click 1104 540");
 		Assert.Null(Find("Trigger_Large_PlayerPing(Clone)"));
-		Run("1 C", "1 click 100 880", "1 click 530 750", "1 C", "1 click 1104 540");
+		Run("1 C", "1 click 100 880", "1 click 530 750", "1 C");
+		Assert.Equal(new[] { 3, 4, 9 }, Amounts[0..3]);
+		Run("1 click 1104 540");
 		GameObject ping = Find("Trigger_Large_PlayerPing(Clone)");
 		Assert.Equal("Mark", ping.tag);
+		Assert.Equal(4, ping.transform.position.x, 3);
+		Assert.Equal(0, ping.transform.position.z, 3);
 		int shots = 1;
 		while (Amounts[2] > 0 && shots++ < 20)
 			Run("1 click 1104 540");
@@ -119,5 +124,7 @@ public class PlayerTests : Play {
 		Assert.Equal(1, Time.timeScale);
 		Run("1", "1 Escape", "1 click 960 540");
 		Assert.Equal(0, Engine.sceneIndex);
+		Run("1 click 300 900", "60 W");
+		Assert.Equal(3, Find("Player").transform.position.z, 2);
 	}
 }

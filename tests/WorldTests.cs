@@ -75,13 +75,15 @@ public class WorldTests : Play {
 		Run("50 D LeftShift", "100");
 		Assert.Equal("Chase", Enemy.StateName);
 		Assert.Equal(Enemy.transform, Find("Trigger_Medium_Enemy(Clone)").transform.parent);
-		Run("180");
+		Run("60");
+		Assert.Equal(Enemy.transform, Find("Red(Clone)").transform.parent);
+		Run("150");
 		Assert.Equal(0, Time.timeScale);
 		Assert.True(Shown("You Dead"));
 		Assert.True(Find("Enemy").GetComponent<AudioSource>().isPlaying);
-		Run("1 click 800 500");
+		Run("1 click 800 500", "60 W");
 		Assert.Equal(1, Engine.sceneIndex);
-		Assert.Null(Find("Trigger_Medium_Enemy(Clone)"));
+		Assert.Equal(3, Find("Player").transform.position.z, 2);
 	}
 
 	[Fact]
@@ -112,5 +114,10 @@ public class WorldTests : Play {
 		Assert.Equal(4, Engine.objects.Count(o => o.name == "Pulse(Clone)" && o.transform.parent == ping.transform));
 		Run("65");
 		Assert.True(ping == null);
+		Light fade = Find("Green(Clone)").GetComponent<Light>();
+		Run("60");
+		Assert.InRange(fade.spotAngle, 20, 30);
+		Run("60");
+		Assert.True(fade == null);
 	}
 }
