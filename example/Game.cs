@@ -114,11 +114,11 @@ public static class Game {
 				Tick(fade.AddComponent<FadeLight>(), size);
 				Resources.Register("Prefab/" + size + "/" + color, fade);
 			}
-			string enemyPing = "Trigger_" + size + "_Enemy";
-			Ping(Make(enemyPing, null, 0, 0, 0), size, 1).E = true;
-			Resources.Register("Prefab/" + size + "/" + enemyPing, GameObject.Find(enemyPing));
+			GameObject enemyPing = new GameObject("Trigger_" + size + "_Enemy");
+			Ping(enemyPing, size, 1).E = true;
+			Resources.Register("Prefab/" + size + "/" + enemyPing.name, enemyPing);
 		}
-		GameObject playerPing = Make("Trigger_Large_PlayerPing", null, 0, 0, 0);
+		GameObject playerPing = new GameObject("Trigger_Large_PlayerPing");
 		playerPing.tag = "Mark";
 		Ping(playerPing, "Large", 2).P = true;
 		Resources.Register("Prefab/Large/Trigger_Large_PlayerPing", playerPing);
