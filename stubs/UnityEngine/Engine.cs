@@ -40,7 +40,7 @@ namespace UnityEngine {
 		public static void RunFrame (ICollection<KeyCode> held, Vector3? click) {
 			Input.NextFrame(held, click);
 			Time.Advance();
-			List<MonoBehaviour> live = Behaviours();
+			List<MonoBehaviour> live = Components<MonoBehaviour>();
 			foreach (MonoBehaviour b in live)
 				if (b.enabled && !b.started) {
 					b.started = true;
@@ -53,10 +53,9 @@ namespace UnityEngine {
 					if (!invoke.target.destroyed)
 						Call(invoke.target, invoke.method);
 				}
-			foreach (GameObject go in objects.ToArray())
-				foreach (NavMeshAgent agent in go.components.FindAll(c => c is NavMeshAgent))
-					if (agent.enabled)
-						agent.Step();
+			foreach (NavMeshAgent agent in Components<NavMeshAgent>())
+				if (agent.enabled)
+					agent.Step();
 			Each(live, "LateUpdate");
 			Physics.SendTriggers();
 			GUI.drawn.Clear();
@@ -68,12 +67,13 @@ namespace UnityEngine {
 				Load(pendingScene);
 		}
 
-		static List<MonoBehaviour> Behaviours () {
-			var list = new List<MonoBehaviour>();
-			foreach (GameObject go in objects.ToArray())
+		// The components of type T on the scene's objects, in order.
+		internal static List<T> Components<T> () where T : Component {
+			var list = new List<T>();
+			foreach (GameObject go in objects)
 				foreach (Component c in go.components)
-					if (c is MonoBehaviour b)
-						list.Add(b);
+					if (c is T found)
+						list.Add(found);
 			return list;
 		}
 

@@ -88,14 +88,7 @@ namespace UnityEngine {
 					Engine.Call(m, message, pair.a);
 		}
 
-		static List<Collider> Colliders () {
-			var list = new List<Collider>();
-			foreach (GameObject go in Engine.objects)
-				foreach (Component c in go.components)
-					if (c is Collider col && col.enabled && !go.destroyed)
-						list.Add(col);
-			return list;
-		}
+		static List<Collider> Colliders () => Engine.Components<Collider>().FindAll(c => c.enabled);
 
 		static void Round (Collider c, out Vector3 bottom, out float top, out float radius) {
 			var cc = c as CharacterController;
