@@ -342,6 +342,7 @@ public class MakePing : MonoBehaviour {
 				PlayerLight.transform.position = Vector3.SmoothDamp(PlayerLight.transform.position, playerVec, ref velocity, smoothTime); //before you stop the damp makes it so it can catch up before you
 				//even have a chance to make it appear. You wanna make this on top of the player instead of bugging out behind him. This makes it so you can view the NavGrid and take paths.
 				GetComponent<AudioSource>().loop = false; //Sound off
+				GetComponent<AudioSource>().Stop();
 				
 				if(lightfading){
 					

@@ -14,6 +14,7 @@ public class MouseClick : MonoBehaviour {
 	private RaycastHit hit; //Ray needed (Hit)
 	public Vector3 target; //The place it gets put
 	public GameObject prefab; //Prefab needed
+	private bool aimed; //If the last press hit the layer you can mark
 	public Inventory inv; //Here the script check how much light he has left to know when the player can use his ability.
 	
 	void Start () {
@@ -25,15 +26,15 @@ public class MouseClick : MonoBehaviour {
 		if(Input.GetMouseButtonDown(0)){ //Easy button check goes on first
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition); //This makes a ray appear when the mouse position in on the screen
 			
-			if (Physics.Raycast(ray, out hit, Mathf.Infinity, layer)){ //Layer checks for only stuff you can presh the mouse on
+			aimed = Physics.Raycast(ray, out hit, Mathf.Infinity, layer);
+			if (aimed){ //Layer checks for only stuff you can presh the mouse on
 				// The ping goes where the click hit, not to the hit object's pivot.
 				target = hit.point; //Sets the target the vector of the clicks
 			}
 		}
 		
-		// The ping is placed on release, at the target from the last press that hit something. If
-		// that press missed, the previous target is used, or the origin before any hit.
-		if(Input.GetMouseButtonUp(0) && inv.inv[7].Amount > 0 && inv.inv[2].Amount > 0){ //If mouse is released it checks if the player light is over 0 and the player has enough light in his pocket
+		// The ping is placed on release, only when the last press hit something you can mark.
+		if(Input.GetMouseButtonUp(0) && aimed && inv.inv[7].Amount > 0 && inv.inv[2].Amount > 0){ //If mouse is released it checks if the player light is over 0 and the player has enough light in his pocket
 			Instantiate(prefab,target, Quaternion.identity); //If he does the player script that makes you lose one light everytime you instantiate something called by the inv. variable you player use will go down.
 			inv.inv[2].Amount -= 1; //Goes down. 
 		}

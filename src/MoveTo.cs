@@ -96,8 +96,9 @@ public class MoveTo : MonoBehaviour {
         }
 
         // A Mark-tagged object within 15 units draws the enemy to it. This overrides the hearing
-        // logic unless the player is within 2 units.
-        if(GameObject.FindGameObjectWithTag("Mark") != null && distancePlayer > 2)
+        // logic unless the player is within 2 units. A farther Mark leaves the hearing logic on.
+        if(GameObject.FindGameObjectWithTag("Mark") != null && distancePlayer > 2
+            && Vector3.Distance(transform.position, GameObject.FindGameObjectWithTag("Mark").transform.position) <= 15)
         {
                 float markPlayer = Vector3.Distance(
                 transform.position,
@@ -323,15 +324,15 @@ public class MoveTo : MonoBehaviour {
     }
 
     /// <summary>
-    /// Waypoints advance only when x and z match exactly. The index wraps to 0 after the last one.
+    /// Waypoints advance once x and z are both within 0.1 of the waypoint. The index wraps to 0 after the last one.
     /// </summary>
     void Patrol()
     {
         target = waypoints[curWaypoint];
         target.position = waypoints[curWaypoint].transform.position;
 
-        if(this.transform.position.x == waypoints[curWaypoint].transform.position.x)
-            if(this.transform.position.z == waypoints[curWaypoint].transform.position.z)
+        if(Mathf.Abs(this.transform.position.x - waypoints[curWaypoint].transform.position.x) < 0.1f)
+            if(Mathf.Abs(this.transform.position.z - waypoints[curWaypoint].transform.position.z) < 0.1f)
         {
             curWaypoint = curWaypoint + 1;
         }
@@ -357,10 +358,10 @@ public class MoveTo : MonoBehaviour {
     {
         target = myMarker.transform;
 
-        // Arrival is tested by exact float equality. On arrival the enemy spawns a trigger, drops
+        // Arrival is within 0.1 of the marker in x and z. On arrival the enemy spawns a trigger, drops
         // the marker and returns to idle with the timer reset.
-        if(this.transform.position.x == myMarker.transform.position.x)
-            if(this.transform.position.z == myMarker.transform.position.z)
+        if(Mathf.Abs(this.transform.position.x - myMarker.transform.position.x) < 0.1f)
+            if(Mathf.Abs(this.transform.position.z - myMarker.transform.position.z) < 0.1f)
             {
                 Instantiate(Resources.Load("Prefab/Small/Trigger_Small_Enemy"), this.transform.position, Quaternion.identity);
                 Destroy(myMarker);

@@ -106,6 +106,13 @@ public class WorldTests : Play {
 	}
 
 	[Fact]
+	public void EnemyStillHearsWhileTheMarkIsBeyondFifteen () {
+		Sling();
+		Run("1 click 600 540", "50 S D LeftShift");
+		Assert.Equal("Seek", Enemy.StateName);
+	}
+
+	[Fact]
 	public void PlayerPingPulsesForItsSoundThenGoes () {
 		Sling();
 		Run("1 click 1104 540", "60");

@@ -31,6 +31,7 @@ namespace UnityEngine {
 
 		// Sound runs on real time, not scaled time.
 		public void Play () => playedAt = Time.realtime;
+		public void Stop () => playedAt = -1;
 
 		public bool isPlaying => playedAt >= 0 && (loop || clip != null && Time.realtime - playedAt < clip.length);
 	}

@@ -85,6 +85,8 @@ namespace UnityEngine {
 
 	public static class Mathf {
 		public const float Infinity = float.PositiveInfinity;
+
+		public static float Abs (float f) => Math.Abs(f);
 	}
 
 	public struct Color {
