@@ -47,16 +47,7 @@ namespace UnityEngine {
 	public class Camera : Behaviour {
 		public float orthographicSize = 5;
 
-		public static Camera main {
-			get {
-				foreach (GameObject go in Engine.objects) {
-					Camera c = go.GetComponent<Camera>();
-					if (go.tag == "MainCamera" && c != null && c.enabled)
-						return c;
-				}
-				return null;
-			}
-		}
+		public static Camera main => Engine.Components<Camera>().Find(c => c.gameObject.tag == "MainCamera" && c.enabled);
 
 		public Ray ScreenPointToRay (Vector3 pos) {
 			float unit = orthographicSize / (Screen.height / 2f);
