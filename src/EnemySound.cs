@@ -75,10 +75,9 @@ public class EnemySound : MonoBehaviour {
 	void OnTriggerEnter(Collider other){ //When somethign enters the collider it gets set here by the tag of the Player.
 		if(other.gameObject.tag == "Player"){ //Make sure to have the tag named Player on the Player.
 			if(canSound == true){ //Makes sure when the object gets in and out of the sphere that it doesnt spawn more than once every 1.7 secs.
-				GameObject loud = null; //Setting an object that can be used later.
 				myVec = new Vector3(transform.position.x,0,transform.position.z); //The x and z axes are set to the objects axes. The height 0 is set manually to make sure that the
 				//object gets to the floor when it instantiates. You can change Y pos instead of using Z pos.
-				loud = Instantiate(prefab,myVec, Quaternion.identity); //The object "loud" is set to prefab. It is instantiated which means it spawns. Based on the vector and the rotation. Quaternion.identity makes it 0 for x, y and z.
+				GameObject loud = Instantiate(prefab,myVec, Quaternion.identity); //The object "loud" is set to prefab. It is instantiated which means it spawns. Based on the vector and the rotation. Quaternion.identity makes it 0 for x, y and z.
 				// Parenting makes the spawned trigger move and be removed together with this
 				// enemy.
 				loud.transform.parent = transform; //This has to be done to make sure that more then one of the sphere colliders don't get 

@@ -293,9 +293,8 @@ public class Inventory : MonoBehaviour {
 					{
 						show = true;
 					}
-					int x = 1;
-					show = x>0;
-					if(x>0)
+					show = true;
+					if(show)
 						GUI.Box(new Rect(0.5f * hInt, 4 * vInt, 4.75f * hInt, 0.75f * vInt), "Left Click to Use in Game");
 
 					if(sling == false)

@@ -223,9 +223,8 @@ public class MakePing : MonoBehaviour {
 					clipLegnth -= Time.deltaTime; //Also runs the timer of the sound length using Time.deltatime
 					timer += Time.deltaTime; //With a new timer
 					if(timer >= 0.25){ //Based on waiting 0.25 secs
-						GameObject pulse = null; //New GameObject
 						timer = 0f; //Resets the timer
-						pulse = (GameObject)Instantiate(prefabPulse, myVec, Quaternion.identity); //Based on the vector the ping is spawned. 
+						GameObject pulse = Instantiate(prefabPulse, myVec, Quaternion.identity); //Based on the vector the ping is spawned. 
 						pulse.transform.parent = transform; //This makes sure it is attached to the instantiater
 					}
 				}
@@ -234,8 +233,7 @@ public class MakePing : MonoBehaviour {
 					// A height of 8 places the fade light above the object instead of at floor
 					// height.
 					myVec = new Vector3(transform.position.x,8f,transform.position.z); //This changes the height of the arrow thingy. (Fadelight) Later to make it on top right away before the next update
-					GameObject myLight = null; //New GameObject
-					myLight = (GameObject)Instantiate(fadeLight, myVec, Quaternion.identity); //Instnatitates it on top of the thingy.
+					GameObject myLight = Instantiate(fadeLight, myVec, Quaternion.identity); //Instnatitates it on top of the thingy.
 					myLight.transform.parent = transform.parent; //Sets the light beside the instantiator, so it outlives it
 					Destroy(gameObject); //Deletes the instatiator and ends the script.
 				}
@@ -247,8 +245,6 @@ public class MakePing : MonoBehaviour {
 			
 		// A small wall loops its sound and its pulses for as long as the object exists.
 		if(W && small){ //If small wall it just makes it blink endlessly
-			GameObject pulse = null; //New GameObject
-			
 			// loop also serves as a started flag, so Play is called only once until loop is
 			// cleared.
 			if(GetComponent<AudioSource>().loop == false){ //Checks for sound. I reused the sound from wall. Which is a higher tweeting sound.
@@ -269,7 +265,7 @@ public class MakePing : MonoBehaviour {
 			timer += Time.deltaTime; //Pulse timer
 			if(timer >= pulseSpeed){
 				timer = 0f; //Resetting timer
-				pulse = (GameObject)Instantiate(prefabPulse, myVec, Quaternion.identity); //Looping the pulse everytime
+				GameObject pulse = Instantiate(prefabPulse, myVec, Quaternion.identity); //Looping the pulse everytime
 				pulse.transform.parent = transform; //Sets the pulse as a child of the instantiator
 			}
 		}
@@ -367,8 +363,6 @@ public class MakePing : MonoBehaviour {
 		}
 		
 		else if(M){ //This is the Enemy Message. Same as the player but it is truelly weird since he doesn't have a damp since he has to move.
-			GameObject pulse = null; //New GameObject
-			
 			// This needs a MoveTo on a parent, and the state names must match these strings
 			// exactly.
 			if(GetComponentInParent<MoveTo>().StateName == "Patrol" || GetComponentInParent<MoveTo>().StateName == "Mark" || GetComponentInParent<MoveTo>().StateName == "Seek"
@@ -394,7 +388,7 @@ public class MakePing : MonoBehaviour {
 				timer += Time.deltaTime; //Same as before. But it does the pulse based on the state
 				if(timer >= pulseSpeed){
 					timer = 0f;
-					pulse = (GameObject)Instantiate(prefabPulse, myVec, Quaternion.identity);
+					GameObject pulse = Instantiate(prefabPulse, myVec, Quaternion.identity);
 					pulse.transform.parent = transform;
 				}
 			}

@@ -1,11 +1,11 @@
 using UnityEngine;
 
+/// <summary>
+/// Movement sets the noise level by gait: Shift runs loud, Ctrl creeps quiet, and anything else
+/// walks at medium. Shift wins if both are held.
+/// </summary>
 public class Movement : MonoBehaviour {
 
-    /// <summary>
-    /// Movement sets the noise level by gait: Shift runs loud, Ctrl creeps quiet, and anything else
-    /// walks at medium. Shift wins if both are held.
-    /// </summary>
     private CharacterController charControl;                            //cache the players Character Controller Value
     public Vector3 moveDirec = Vector3.zero;								//players move direction
 
